@@ -50,9 +50,7 @@ public class Bulletshooter : MonoBehaviour
 
     public void GenerateRandomMiddleNumber()
     {
-        // Random.Range with ints excludes the maximum, so only index 0 or 1 is picked. allTexts
-        // needs at least two entries, and only the first two can become the target.
-        int randomIndex = Random.Range(0, 2);
+        int randomIndex = Random.Range(0, ControllerScriptLvl3.cs.allTexts.Count);
         // The text and its comet share a parent, and the comet script sits on that parent's first
         // child.
         notoHit = ControllerScriptLvl3.cs.allTexts[randomIndex].transform.parent.transform.GetChild(0).GetComponent<EnemyCometScript>().currentValue;

@@ -23,8 +23,7 @@ public class EnemyCometScript : MonoBehaviour
         if (!ControllerScriptLvl3.cs.isGameOver)
         {
             float speed = this.speed * Time.deltaTime;
-            // This direction only sets the facing. It points at (0,1,0), not at the ship.
-            Vector3 dir = new Vector3(0, 1, 0) - transform.position;
+            Vector3 dir = ControllerScriptLvl3.cs.Spaceshooter.transform.position - transform.position;
             dir.Normalize();
             // Moves the whole parent group at half the speed value, straight toward the ship.
             transform.parent.position = Vector3.MoveTowards(transform.parent.position, ControllerScriptLvl3.cs.Spaceshooter.transform.position, speed * 0.5f);
