@@ -41,11 +41,11 @@ public class Bulletshooter : MonoBehaviour
 
     public void ShootBullets()
     {
-        GameObject newBulltet = Instantiate(bulletPrefab, bulletPosition.position, transform.rotation, transform.parent);
-        newBulltet.transform.GetComponent<Rigidbody2D>().AddForce(transform.up * 500f);
+        GameObject newBullet = Instantiate(bulletPrefab, bulletPosition.position, transform.rotation, transform.parent);
+        newBullet.transform.GetComponent<Rigidbody2D>().AddForce(transform.up * 500f);
         SoundManager.sm.PlaySound(SoundManager.sm.level2Sounds.laserSound);
         // Destroy the bullet after 2 seconds absent of any collision
-        Destroy(newBulltet, 2f);
+        Destroy(newBullet, 2f);
     }
 
     public void GenerateRandomMiddleNumber()
