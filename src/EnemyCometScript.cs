@@ -27,10 +27,10 @@ public class EnemyCometScript : MonoBehaviour
             dir.Normalize();
             // Moves the whole parent group at half the speed value, straight toward the ship.
             transform.parent.position = Vector3.MoveTowards(transform.parent.position, ControllerScriptLvl3.cs.Spaceshooter.transform.position, speed * 0.5f);
-            var q = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg;
+            var angle = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg;
             // Atan2 measures from +x and the sprite points along +y. So a direction of 90 degrees
             // gives no rotation.
-            transform.rotation = Quaternion.Euler(0, 0, q - 90);
+            transform.rotation = Quaternion.Euler(0, 0, angle - 90);
         }
         
     }
